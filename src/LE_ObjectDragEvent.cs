@@ -1,0 +1,6 @@
+/// <summary>
+/// Raised by the level editor; it carries no data.
+/// </summary>
+public class LE_ObjectDragEvent : System.EventArgs
+{
+}
