@@ -57,7 +57,7 @@ public class CameraWind : MonoBehaviour
             {
                 float vaudio = m_playerBody.velocity.magnitude * Time.timeScale;
 
-                if (Time.timeScale > 0.2)
+                if (Time.timeScale > 0.2f)
                 {
                     float volumeFactor = Mathf.Min(1, Mathf.Pow(vaudio * 0.025f, 2));
                     audio.pitch = Mathf.SmoothDamp(audio.pitch, 0.75f + volumeFactor * 0.75f, ref m_smoothDampVPitch, 0.1f);
@@ -92,7 +92,7 @@ public class CameraWind : MonoBehaviour
         {
             float vaudio = Camera.main.velocity.magnitude * Time.timeScale;
 
-            if (Time.timeScale > 0.2)
+            if (Time.timeScale > 0.2f)
             {
                 float volumeFactor = Mathf.Min(1, Mathf.Pow(vaudio * 0.025f, 2));
                 audio.pitch = Mathf.SmoothDamp(audio.pitch, 0.75f + volumeFactor * 0.75f, ref m_smoothDampVPitch, 0.1f);

@@ -35,7 +35,7 @@ public class GUILevelBase : GUIBase
     /// </summary>
     public virtual bool isBetterScore(int p_oldScore, int p_newScore)
     {
-        return p_oldScore == -1 || p_newScore < p_oldScore;
+        return p_oldScore == -1 || (p_newScore != -1 && p_newScore < p_oldScore);
     }
 
     public string GetHighscoresTableName()

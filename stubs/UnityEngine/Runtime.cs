@@ -149,9 +149,9 @@ namespace UnityEngine
 
         public AndroidJavaClass(string p_className)
         {
-            IEnumerable<Assembly> loaded = AppDomain.CurrentDomain.GetAssemblies();
-            m_type = loaded.Concat(loaded.SelectMany(p_a => p_a.GetReferencedAssemblies()).Select(Assembly.Load))
-                .Select(p_a => p_a.GetType(p_className)).FirstOrDefault(p_t => p_t != null);
+            IEnumerable<Assembly> assemblies = AppDomain.CurrentDomain.GetAssemblies()
+                .Concat(Assembly.GetCallingAssembly().GetReferencedAssemblies().Select(Assembly.Load));
+            m_type = assemblies.Select(p_a => p_a.GetType(p_className)).FirstOrDefault(p_t => p_t != null);
             if (m_type == null)
             {
                 throw new Exception("AndroidJavaClass: class not found: " + p_className);
