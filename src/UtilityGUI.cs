@@ -51,11 +51,11 @@ public static class UtilityGUI
     }
 
     /// <summary>
-    /// A popup over p_window until it is closed.
+    /// A popup over p_window until it is closed; p_window goes on updating below it, so that it can close it.
     /// </summary>
     public static GUIMyWindowPopupBase ShowLoadingPopup(GUIBase p_parent, GUIMyWindowBase p_window)
     {
-        GUIMyWindowPopupBase popup = new GUIMyWindowPopupBase(p_parent);
+        GUIMyWindowPopupBase popup = new LoadingPopup(p_parent, p_window);
         popup.AddElement(new GUIMyBox(MyConst.MF_POPUP_SMALL_RECT, "Loading..."));
         return popup;
     }
@@ -79,5 +79,21 @@ public static class UtilityGUI
                 popup.Close();
                 new GUIWindowHighscoresPopup(p_parent, p_parentWindow, p_tableName, p_isNewRecord, p_score);
             });
+    }
+
+    private class LoadingPopup : GUIMyWindowPopupBase
+    {
+        private GUIMyWindowBase m_window;
+
+        public LoadingPopup(GUIBase p_parent, GUIMyWindowBase p_window) : base(p_parent)
+        {
+            m_window = p_window;
+        }
+
+        public override void Update()
+        {
+            base.Update();
+            m_window.Update();
+        }
     }
 }

@@ -179,6 +179,6 @@ namespace UnityEngine
         public float progress { get { return isDone ? 1f : 0f; } }
         public byte[] bytes { get { return m_task.IsCompletedSuccessfully ? m_task.Result : new byte[0]; } }
         public string text { get { return System.Text.Encoding.UTF8.GetString(bytes); } }
-        public string error { get { return m_task.IsFaulted ? m_task.Exception.GetBaseException().Message : null; } }
+        public string error { get { return m_task.IsFaulted ? m_task.Exception.GetBaseException().Message : (m_task.IsCanceled ? "timed out" : null); } }
     }
 }
