@@ -17,11 +17,11 @@ public class HighscoresServer
     private record Score(string Table, string Name, long Value, long Time);
 
     private static readonly long[] s_windows = { 86400, 7 * 86400, 30 * 86400, long.MaxValue };
-    private readonly List<Score> m_scores = new();
-    private readonly HashSet<string> m_higher = new();
-    private readonly HashSet<string> m_taken = new();
-    private readonly Dictionary<string, HashSet<string>> m_friends = new();
-    private readonly Dictionary<string, string> m_replays = new();
+    private readonly List<Score> m_scores = new List<Score>();
+    private readonly HashSet<string> m_higher = new HashSet<string>();
+    private readonly HashSet<string> m_taken = new HashSet<string>();
+    private readonly Dictionary<string, HashSet<string>> m_friends = new Dictionary<string, HashSet<string>>();
+    private readonly Dictionary<string, string> m_replays = new Dictionary<string, string>();
     private readonly int m_port;
     private HttpListener m_listener;
 
@@ -109,7 +109,7 @@ public class HighscoresServer
 
     private string Handle(HttpListenerRequest p_request)
     {
-        var q = System.Web.HttpUtility.ParseQueryString(p_request.Url.Query);
+        System.Collections.Specialized.NameValueCollection q = System.Web.HttpUtility.ParseQueryString(p_request.Url.Query);
         string name = q["name"] ?? "";
         switch (p_request.Url.AbsolutePath.Trim('/'))
         {
@@ -131,7 +131,7 @@ public class HighscoresServer
 
     private void AddFriend(string p_name, string p_friend)
     {
-        if (!m_friends.TryGetValue(p_name, out HashSet<string> set)) m_friends[p_name] = set = new();
+        if (!m_friends.TryGetValue(p_name, out HashSet<string> set)) m_friends[p_name] = set = new HashSet<string>();
         set.Add(p_friend);
     }
 

@@ -9,7 +9,7 @@ public class HighscoresTests
 
     static HighscoresServer Srv()
     {
-        var s = new HighscoresServer("data", HighscoresServer.GetFreePort());
+        HighscoresServer s = new HighscoresServer("data", HighscoresServer.GetFreePort());
         s.Start();
         MyConst.SERVER_URL = s.Url;
         return s;
@@ -40,7 +40,7 @@ public class HighscoresTests
 
     static string Tap(string p_s)
     {
-        var c = Host.Calls.Last(x => x.Text == p_s || x.Style == p_s);
+        Host.GUICall c = Host.Calls.Last(x => x.Text == p_s || x.Style == p_s);
         Host.Click(c.Rect.center.x, c.Rect.center.y);
         Host.Frame();
         Host.Frame();
@@ -65,8 +65,8 @@ public class HighscoresTests
     public void PopupShowsBoardsAndReplaysFirstPlace()
     {
         Host.Reset();
-        var s = Srv();
-        var l = Pop(Lvl("Level1"), 39000);
+        HighscoresServer s = Srv();
+        GUILevelBase l = Pop(Lvl("Level1"), 39000);
         Wait();
         Assert.True(Has("Anna\nBen\nCarl\n") && Has("41,234\n42,000\n45,000\n") && Has(N));
         Tap("all");
@@ -87,7 +87,7 @@ public class HighscoresTests
     public void NameRanksAndFriends()
     {
         Host.Reset();
-        var s = Srv();
+        HighscoresServer s = Srv();
         Pop(Lvl("Level1"));
         Wait();
         Tap(N);
@@ -117,11 +117,11 @@ public class HighscoresTests
     public void LocalRankReplayListAndServerError()
     {
         Host.Reset();
-        var s = Srv();
+        HighscoresServer s = Srv();
         string f = Path.GetTempFileName();
         File.WriteAllText(f, "5 6 7\n8 9 1\n");
         DB.SetString(DBVars.LocalReplay("Level1"), f);
-        var l = Pop(Lvl("Level1"), 45000);
+        GUILevelBase l = Pop(Lvl("Level1"), 45000);
         Wait();
         Host.Click("v3_btn_replay");
         Host.Frame();
@@ -160,7 +160,7 @@ public class HighscoresTests
         Assert.Equal("Level5MainMenu", Tap("v3_btn_play"));
         Pop(Lvl("Level1"));
         Assert.Equal("Level1MainMenu", Tap("v3_btn_home"));
-        var l = Pop(Lvl("Level1"));
+        GUILevelBase l = Pop(Lvl("Level1"));
         Host.ReleaseKey(KeyCode.Return);
         Host.Frame();
         Assert.True(l != null && Tap("v3_btn_restart") == "Level1Game" && l == null);
@@ -175,7 +175,7 @@ public class HighscoresTests
     public void GhostPopupRacesAllTimeGhost()
     {
         Host.Reset();
-        var s = Srv();
+        HighscoresServer s = Srv();
         Lvl("Level1");
         Host.Frame();
         Tap("v3_btn_multiplayer");
