@@ -86,7 +86,7 @@ namespace UnityEngine
             Calls = new List<GUICall>();
             GUI.enabled = true;
             GUIUtility.s_angle = 0f;
-            foreach (MonoBehaviour behaviour in Object.FindObjectsOfType<MonoBehaviour>())
+            foreach (MonoBehaviour behaviour in behaviours)
             {
                 if (behaviour != null && behaviour.enabled && behaviour.m_isStarted)
                 {
