@@ -147,7 +147,7 @@ public static class LE_EventInterface
         System.EventHandler handler;
         if (p_handler.TryGetValue(p_buttonName, out handler) && handler != null)
         {
-            handler(p_buttonName, System.EventArgs.Empty);
+            handler(p_object, System.EventArgs.Empty);
         }
     }
 }

@@ -14,14 +14,14 @@ public class EditorUtilityTests
     {
         Host.Reset();
         string s = "";
-        System.EventHandler a = (p_o, p_e) => s += "a", b = (p_o, p_e) => s += "b";
+        System.EventHandler a = (p_o, p_e) => s += "a", b = (p_o, p_e) => s += "b" + p_o;
         AddAdditionalLevelTabButtonHandler("Export", a);
         AddAdditionalLevelTabButtonHandler("Export", b);
-        OnAdditionalLevelTabButtonClick("Export", null);
+        OnAdditionalLevelTabButtonClick("Export", 1);
         RemoveAdditionalLevelTabButtonHandler("Export", a);
-        OnAdditionalLevelTabButtonClick("Export", null);
+        OnAdditionalLevelTabButtonClick("Export", 2);
         RemoveAdditionalLevelTabButtonHandler("Export", b);
-        Assert.Equal("abb", s);
+        Assert.Equal("ab1b2", s);
         Assert.False(T("s_onAdditionalLevelTabButton").Contains("Export"));
     }
 
