@@ -26,7 +26,7 @@ public partial class GUIWindowHighscoresPopup : GUIMyWindowPopupBase
         {
             // Converts the banner's pixel height into the fixed GUI coordinate space, so a 50 px
             // banner on a 1280 px high screen with a 640 unit GUI height becomes 25 units.
-            float bannerHeight = MyConst.ADS_BANNER_PIXEL_HEIGHT * ((float)MyConst.SCREEN_HEIGHT / (float)Screen.height);
+            float bannerHeight = MyConst.ADS_BANNER_PIXEL_HEIGHT * ((float)MyConst.SCREEN_HEIGHT / Screen.height);
 
             // How far the box bottom would be pushed past the screen if moved down by the full
             // banner height.
@@ -522,9 +522,9 @@ public partial class GUIWindowHighscoresPopup : GUIMyWindowPopupBase
 
         if (m_parent is GUILevelBase)
         {
-            Rect homeButtonRect = new Rect(0f, 0f, GUIMyButtonBase.BOTTOM_BUTTON_WIDTH, GUIMyButtonBase.BOTTOM_BUTTON_WIDTH);
-            homeButtonRect.center = new Vector2(p_rightBoxRect.center.x, p_rightBoxRect.yMax);
-            container.Add(new GUIMyButton(homeButtonRect, string.Empty,
+            Rect replayButtonRect = new Rect(0f, 0f, GUIMyButtonBase.BOTTOM_BUTTON_WIDTH, GUIMyButtonBase.BOTTOM_BUTTON_WIDTH);
+            replayButtonRect.center = new Vector2(p_rightBoxRect.center.x, p_rightBoxRect.yMax);
+            container.Add(new GUIMyButton(replayButtonRect, string.Empty,
                 delegate()
                 {
                     // The full pair list is passed on, so the popup can offer every listed
@@ -551,7 +551,7 @@ public partial class GUIWindowHighscoresPopup : GUIMyWindowPopupBase
     {
         //"overall"
         Rect overallRect = new Rect(p_leftBoxRect);
-        overallRect.yMin += 1f * 59f;
+        overallRect.yMin += 59f;
         overallRect.height = 60f;
 
         string overallText = p_isNewRecord ? "<size=29>New " + GetLeftBoxName(p_tabIndex) + " record!</size>" : "<size=35>" + GetLeftBoxName(p_tabIndex) + "</size>";
@@ -559,20 +559,20 @@ public partial class GUIWindowHighscoresPopup : GUIMyWindowPopupBase
 
         //rank
         float rankSize = 152f;
-        Rect rect1 = new Rect(0f, 0f, rankSize, rankSize);
-        rect1.center = p_leftBoxRect.center - 0.5f * Vector2.up * rankSize;
-        p_container.Add(new GUIMyText(rect1, p_playerRank, "v3_btn_toggle_empty"));
+        Rect rankRect = new Rect(0f, 0f, rankSize, rankSize);
+        rankRect.center = p_leftBoxRect.center - 0.5f * Vector2.up * rankSize;
+        p_container.Add(new GUIMyText(rankRect, p_playerRank, "v3_btn_toggle_empty"));
 
         //score
         float buttonSize = 0.215f * MyConst.Rects.LEVEL_END.height;
-        Rect rect2 = new Rect(MyConst.Rects.LEVEL_END);
-        rect2.yMin = rect1.yMax + 30f;
-        rect2.height = 0.15f * MyConst.Rects.LEVEL_END.height;
-        rect2.width *= 0.65f;
-        rect2.x = rect1.center.x - rect2.width * 0.5f;
+        Rect scoreRect = new Rect(MyConst.Rects.LEVEL_END);
+        scoreRect.yMin = rankRect.yMax + 30f;
+        scoreRect.height = 0.15f * MyConst.Rects.LEVEL_END.height;
+        scoreRect.width *= 0.65f;
+        scoreRect.x = rankRect.center.x - scoreRect.width * 0.5f;
         // The left edge is shifted right by half an icon, so the icon drawn at xMin half overlaps
         // the score box.
-        rect2.xMin += buttonSize * 0.5f;
+        scoreRect.xMin += buttonSize * 0.5f;
 
         // Race levels show the score as a time, and all other levels show it as a number.
         string text = (m_parent is GUIRaceLevel) ? UtilityGUI.FormatTimeStringPrecise(p_score) : UtilityGUI.FormatBigNumber(p_score);
@@ -582,11 +582,11 @@ public partial class GUIWindowHighscoresPopup : GUIMyWindowPopupBase
             style = "v3_score_level_end_box";
         }
 
-        p_container.Add(new GUIMyText(rect2, text, style));
+        p_container.Add(new GUIMyText(scoreRect, text, style));
 
         //score icon
-        Rect iconRect = new Rect(rect2);
-        iconRect.yMin = rect2.center.y - 0.5f * buttonSize;
+        Rect iconRect = new Rect(scoreRect);
+        iconRect.yMin = scoreRect.center.y - 0.5f * buttonSize;
         iconRect.xMin -= 0.5f * buttonSize;
         iconRect.width = buttonSize;
         iconRect.height = buttonSize;
@@ -604,10 +604,10 @@ public partial class GUIWindowHighscoresPopup : GUIMyWindowPopupBase
         p_container.Add(new GUIMyText(iconRect, string.Empty, scoreIconStyle));
 
         //second line below score
-        Rect rect3 = new Rect(rect2);
-        rect3.xMin = iconRect.xMax;
-        rect3.height *= 0.55f;
-        rect3.y += 1f;
+        Rect scoreNameRect = new Rect(scoreRect);
+        scoreNameRect.xMin = iconRect.xMax;
+        scoreNameRect.height *= 0.55f;
+        scoreNameRect.y += 1f;
 
         string scoreName = "experience:";
         if (m_parent is GUIRaceLevel)
@@ -626,7 +626,7 @@ public partial class GUIWindowHighscoresPopup : GUIMyWindowPopupBase
             color = "#294766ff";
         }
 
-        p_container.Add(new GUIMyText(rect3, "<size=21><color=" + color + ">" + scoreName + "</color></size>", "v3_label_middle_left"));
+        p_container.Add(new GUIMyText(scoreNameRect, "<size=21><color=" + color + ">" + scoreName + "</color></size>", "v3_label_middle_left"));
     }
 
     private GUIMyBoxWithHeading AddRightBoxBackground(GUIMyContainer p_container, Rect p_rightBoxRect, int p_tabIndex)
