@@ -27,9 +27,9 @@ public class LE_CollectMetaDataEvent : System.EventArgs
         System.Collections.Generic.KeyValuePair<string, string>[] metaData = new System.Collections.Generic.KeyValuePair<string, string>[m_levelMetaData.Count];
 
         int i = 0;
-        foreach (System.Collections.Generic.KeyValuePair<string, string> p_metaData in m_levelMetaData)
+        foreach (System.Collections.Generic.KeyValuePair<string, string> pair in m_levelMetaData)
         {
-            metaData[i] = p_metaData;
+            metaData[i] = pair;
             ++i;
         }
 

@@ -91,27 +91,27 @@ public static class LE_EventInterface
     /// Registering under a new name adds the key. Further handlers for the same name are combined
     /// into one delegate.
     /// </summary>
-    private static void AddAdditionalButtonHandler(Dictionary<string, System.EventHandler> p_handler, string p_buttonName, System.EventHandler p_handlerToAdd)
+    private static void AddAdditionalButtonHandler(Dictionary<string, System.EventHandler> p_buttonHandlers, string p_buttonName, System.EventHandler p_handlerToAdd)
     {
         System.EventHandler handler;
-        if (p_handler.TryGetValue(p_buttonName, out handler))
+        if (p_buttonHandlers.TryGetValue(p_buttonName, out handler))
         {
             if (handler != null)
             {
                 // Delegates are immutable: += builds a new delegate, which is why it must be
                 // written back into the table.
                 handler += p_handlerToAdd;
-                p_handler[p_buttonName] = handler;
+                p_buttonHandlers[p_buttonName] = handler;
             }
             else
             {
                 // A key present with a null value is replaced outright rather than combined.
-                p_handler[p_buttonName] = p_handlerToAdd;
+                p_buttonHandlers[p_buttonName] = p_handlerToAdd;
             }
         }
         else
         {
-            p_handler.Add(p_buttonName, p_handlerToAdd);
+            p_buttonHandlers.Add(p_buttonName, p_handlerToAdd);
         }
     }
 
@@ -119,22 +119,22 @@ public static class LE_EventInterface
     /// Unknown names or handlers not registered are ignored. -= removes one occurrence, so a
     /// handler added twice needs two removals.
     /// </summary>
-    private static void RemoveAdditionalButtonHandler(Dictionary<string, System.EventHandler> p_handler, string p_buttonName, System.EventHandler p_handlerToRemove)
+    private static void RemoveAdditionalButtonHandler(Dictionary<string, System.EventHandler> p_buttonHandlers, string p_buttonName, System.EventHandler p_handlerToRemove)
     {
         System.EventHandler handler;
-        if (p_handler.TryGetValue(p_buttonName, out handler) && handler != null)
+        if (p_buttonHandlers.TryGetValue(p_buttonName, out handler) && handler != null)
         {
             handler -= p_handlerToRemove;
 
             if (handler != null)
             {
-                p_handler[p_buttonName] = handler;
+                p_buttonHandlers[p_buttonName] = handler;
             }
             else
             {
                 // Removing the last handler deletes the key, so the table never keeps empty
                 // entries.
-                p_handler.Remove(p_buttonName);
+                p_buttonHandlers.Remove(p_buttonName);
             }
         }
     }
@@ -142,10 +142,10 @@ public static class LE_EventInterface
     /// <summary>
     /// Clicks on names with no registered handler are silently ignored.
     /// </summary>
-    private static void OnAdditionalButtonClick(Dictionary<string, System.EventHandler> p_handler, string p_buttonName, object p_object)
+    private static void OnAdditionalButtonClick(Dictionary<string, System.EventHandler> p_buttonHandlers, string p_buttonName, object p_object)
     {
         System.EventHandler handler;
-        if (p_handler.TryGetValue(p_buttonName, out handler) && handler != null)
+        if (p_buttonHandlers.TryGetValue(p_buttonName, out handler) && handler != null)
         {
             handler(p_object, System.EventArgs.Empty);
         }
