@@ -55,11 +55,11 @@ public class CameraWind : MonoBehaviour
         {
             if (m_playerBody != null)
             {
-                float vaudio = m_playerBody.velocity.magnitude * Time.timeScale;
+                float speed = m_playerBody.velocity.magnitude * Time.timeScale;
 
                 if (Time.timeScale > 0.2f)
                 {
-                    float volumeFactor = Mathf.Min(1, Mathf.Pow(vaudio * 0.025f, 2));
+                    float volumeFactor = Mathf.Min(1, Mathf.Pow(speed * 0.025f, 2));
                     audio.pitch = Mathf.SmoothDamp(audio.pitch, 0.75f + volumeFactor * 0.75f, ref m_smoothDampVPitch, 0.1f);
                     audio.volume = Mathf.SmoothDamp(audio.volume, volumeFactor * 0.4f, ref m_smoothDampVVolume, 0.1f);
                 }
@@ -90,11 +90,11 @@ public class CameraWind : MonoBehaviour
         }
         else
         {
-            float vaudio = Camera.main.velocity.magnitude * Time.timeScale;
+            float speed = Camera.main.velocity.magnitude * Time.timeScale;
 
             if (Time.timeScale > 0.2f)
             {
-                float volumeFactor = Mathf.Min(1, Mathf.Pow(vaudio * 0.025f, 2));
+                float volumeFactor = Mathf.Min(1, Mathf.Pow(speed * 0.025f, 2));
                 audio.pitch = Mathf.SmoothDamp(audio.pitch, 0.75f + volumeFactor * 0.75f, ref m_smoothDampVPitch, 0.1f);
                 audio.volume = Mathf.SmoothDamp(audio.volume, volumeFactor * 0.4f, ref m_smoothDampVVolume, 0.1f);
             }
