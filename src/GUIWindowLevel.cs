@@ -16,7 +16,7 @@ public class GUIWindowLevel : GUIMyWindowBase
 
         Rect levelMenuButtonRect = new Rect(MyConst.Rects.TIMER);
         // Three square buttons with 10 unit outer margins and 5 unit gaps fill the timer width.
-        // For a 250 wide timer, each is 70 units.
+        // For a 250 wide timer, each is about 73 units.
         levelMenuButtonRect.height = (levelMenuButtonRect.width - 2 * 10f - 2 * 5f) / 3f;
         levelMenuButtonRect.width = levelMenuButtonRect.height;
         levelMenuButtonRect.x += 10f;
